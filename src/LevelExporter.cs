@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.Text;
+using REUtility;
+using UnityEngine;
+
+/// <summary>
+/// Writes the tiles as JSON batches of MAX_PER_FILE; each batch is wrapped as an object with a
+/// "Tiles" array.
+/// </summary>
+public class LevelExporter : MonoBehaviour
+{
+    public const int MAX_PER_FILE = 50;
+    public List<TilePrefab> tiles;
+    // Use this for initialization
+    void Start()
+    {
+
+        // Every batch is written to the same path, so only the last batch remains in the store:
+        // 120 tiles leave tiles 100 to 119.
+        for (int i = 0; i < tiles.Count; i += MAX_PER_FILE)
+        {
+            StringBuilder json = new StringBuilder();
+            json.Append("{");
+            json.Append("\"Tiles\":[");
+            for (int j = i; j < tiles.Count && j < i + MAX_PER_FILE; j++)
+            {
+                // Tiles are activated before export and remain active afterwards.
+                tiles[j].gameObject.SetActive(true);
+                if (j != i)
+                {
+                    json.Append(",");
+                }
+                json.Append(tiles[j].GetJson());
+            }
+            json.Append("]");
+            json.Append("}");
+            Debug.Log(json.ToString());
+            AVFile.WriteAllText("Assets/Resources/JSON/LevelData.json", json.ToString());
+        }
+
+    }
+
+
+}
