@@ -76,8 +76,7 @@ public class BoughtCharacterUnlockScreen : Menu {
 			//tween starburstHolder
 			starburstHolder.transform.localScale = Vector3.zero;
 			Hashtable ht = new Hashtable();
-			// iTween arguments are case-sensitive, so check this key against "x".
-			ht.Add("X",1.3f);
+			ht.Add("x",1.3f);
 			ht.Add("y",1.3f);
 			ht.Add("z",1.3f);
 			ht.Add("time",0.3f);

@@ -89,7 +89,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 		if (!openedEgg)
 		{
             Hashtable ht = new Hashtable();
-            ht.Add("X", 4f);
+            ht.Add("x", 4f);
             ht.Add("y", 4f);
             ht.Add("z", 4f);
             ht.Add("time", 0.3f);
@@ -164,8 +164,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 				
 				bool found = false;
 				// Picks a point in [0, totalChance). The first eligible character whose running
-				// total reaches that point wins. The per-rarity weights here differ from the ones
-				// used to build totalChance.
+				// total reaches that point wins.
 				int random = UnityEngine.Random.Range(0,totalChance);
 				int total = 0;
 				for(int i = 0; i < characters.Length && !found; i++){
@@ -175,13 +174,13 @@ public class HatchCharacterPanel : MonoBehaviour {
 					{
 						switch(characters[i].rarity){
 						case PlayerController.Rarity.COMMON:
-							total += 11;
+							total += 10;
 							break;
 						case PlayerController.Rarity.RARE:
-							total += 6;
+							total += 7;
 							break;
 						case PlayerController.Rarity.EXOTIC:
-							total += 3;
+							total += 4;
 							break;
 						case PlayerController.Rarity.EPIC:
 							total += 1;

@@ -15,8 +15,7 @@ public class LevelExporter : MonoBehaviour
     void Start()
     {
 
-        // Every batch is written to the same path, so only the last batch remains in the store:
-        // 120 tiles leave tiles 100 to 119.
+        // Each batch is written to its own path: 120 tiles give LevelData0 to LevelData2.
         for (int i = 0; i < tiles.Count; i += MAX_PER_FILE)
         {
             StringBuilder json = new StringBuilder();
@@ -35,7 +34,7 @@ public class LevelExporter : MonoBehaviour
             json.Append("]");
             json.Append("}");
             Debug.Log(json.ToString());
-            AVFile.WriteAllText("Assets/Resources/JSON/LevelData.json", json.ToString());
+            AVFile.WriteAllText("Assets/Resources/JSON/LevelData" + (i / MAX_PER_FILE) + ".json", json.ToString());
         }
 
     }

@@ -299,6 +299,7 @@ public class MenuManager : MonoBehaviour {
         currentMenu.gameObject.SetActive(false);
 		currentMenu = settingsScreen;
 		currentMenu.gameObject.SetActive(true);
+		currentMenu.MyEnable();
 	}
 	
 	public void RestartGame()
@@ -359,8 +360,7 @@ public class MenuManager : MonoBehaviour {
 		currentMenu.gameObject.SetActive(false);
 		currentMenu = pauseScreen;
 		
-		// Also calls hud.MyEnable although the pause screen is the one being shown.
-		hud.MyEnable();
+		currentMenu.MyEnable();
 		
 		currentMenu.gameObject.SetActive(true);
 		

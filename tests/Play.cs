@@ -1,0 +1,102 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The scene and the game's statics are shared, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Builds the example's scene on fresh saved data and plays it as the player does: presses,
+/// releases and taps buttons by their field paths and runs frames of 1/30 s.
+/// </summary>
+public class Play
+{
+	public const float FrameTime = 1f / 30f;
+	public MenuManager menu;
+	public GameController game;
+	public StringWriter output = new StringWriter();
+
+	public Play(Action<Play> beforeStart = null)
+	{
+		Console.SetOut(output);
+		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+		Host.ReloadPrefs();
+		SaveData.Reload();
+		typeof(GameData).TypeInitializer.Invoke(null, null);
+		foreach (AVInAppID iap in AVAppConstants.InAppPurchases)
+		{
+			iap.AmountBought = 0;
+		}
+		RetentionSaveData.Clock = () => DateTime.UtcNow;
+		UnityEngine.Random.InitState(7);
+		if (beforeStart != null)
+		{
+			beforeStart(this);
+		}
+		menu = Scene.Build();
+		game = Scene.Controller;
+		Frame();
+	}
+
+	// Saved data that a player who already played a while would have.
+	public static void SkipTutorials(Play p)
+	{
+		SaveData.DestroyBuildingTutorial = true;
+		SaveData.RampageTutorial = true;
+		SaveData.RearDamageTutorial = true;
+	}
+
+	public PlayerController Player { get { return World.Player(game); } }
+	public string Current { get { return ((Menu)Scene.Resolve("m_CurrentMenu")).gameObject.name; } }
+	public T Get<T>(string path) { return (T)Scene.Resolve(path); }
+	public GameObject Object(string path) { object o = Scene.Resolve(path); return o as GameObject ?? ((Component)o).gameObject; }
+	public bool Shown(string path) { return Object(path).activeInHierarchy; }
+	public string Text(string path) { return Get<tk2dTextMesh>(path).text; }
+
+	public void Frame() { Host.Frame(FrameTime); }
+	public void Wait(float seconds)
+	{
+		for (int i = 0; i < Math.Max(1, (int)Math.Round(seconds * 30)); i++)
+		{
+			Frame();
+		}
+	}
+	public void Down(string path) { Scene.Item(path).Press(); Frame(); }
+	public void Up(string path) { Scene.Item(path).Release(); Frame(); }
+	public void Tap(string path)
+	{
+		tk2dUIItem item = Scene.Item(path);
+		Assert.True(item.gameObject.activeInHierarchy, path + " is not shown");
+		item.Press();
+		item.Release();
+		item.Click();
+		Frame();
+	}
+	public void Key(KeyCode key) { Host.PressKey(key); Frame(); }
+
+	// From the title into a run.
+	public void Start()
+	{
+		Down("hud.leftBtn");
+		Up("hud.leftBtn");
+	}
+
+	// Health to 0, then the two seconds to the game-over screen (and its newspaper and buttons).
+	public void Die()
+	{
+		Tap("hud.killBtn");
+		Wait(4f);
+	}
+
+	// A new process on the same saved data.
+	public void Restart()
+	{
+		Host.ReloadPrefs();
+		SaveData.Reload();
+		typeof(GameData).TypeInitializer.Invoke(null, null);
+		menu = Scene.Build();
+		game = Scene.Controller;
+		Frame();
+	}
+}
