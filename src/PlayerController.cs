@@ -148,9 +148,11 @@ public class PlayerController : MonoBehaviour {
 		// Stands still while a tutorial covers the screen.
 	}
 	
+	// Ends the run's rampage and forgets the last hit from behind.
 	public void Reset(){
 		GameData.inRampage = false;
 		GameData.rampageTime = 0;
+		GameData.HitFromBehind = false;
 	}
 	
 	public Vector3 GetPlayerLocation(){

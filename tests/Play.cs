@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,13 +18,25 @@ public class Play
 	public GameController game;
 	public StringWriter output = new StringWriter();
 
+	// GameData's statics as the program starts.
+	static readonly FieldInfo[] gameData = typeof(GameData).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+	static readonly object[] startValues = Array.ConvertAll(gameData, f => f.GetValue(null));
+
+	static void ResetStatics()
+	{
+		for (int i = 0; i < gameData.Length; i++)
+		{
+			gameData[i].SetValue(null, startValues[i]);
+		}
+	}
+
 	public Play(Action<Play> beforeStart = null)
 	{
 		Console.SetOut(output);
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
 		Host.ReloadPrefs();
 		SaveData.Reload();
-		typeof(GameData).TypeInitializer.Invoke(null, null);
+		ResetStatics();
 		foreach (AVInAppID iap in AVAppConstants.InAppPurchases)
 		{
 			iap.AmountBought = 0;
@@ -82,11 +95,11 @@ public class Play
 		Up("hud.leftBtn");
 	}
 
-	// Health to 0, then the two seconds to the game-over screen (and its newspaper and buttons).
+	// Health to 0, then the game-over screen with its newspaper and buttons (time runs at half speed).
 	public void Die()
 	{
 		Tap("hud.killBtn");
-		Wait(4f);
+		Wait(6f);
 	}
 
 	// A new process on the same saved data.
@@ -94,7 +107,7 @@ public class Play
 	{
 		Host.ReloadPrefs();
 		SaveData.Reload();
-		typeof(GameData).TypeInitializer.Invoke(null, null);
+		ResetStatics();
 		menu = Scene.Build();
 		game = Scene.Controller;
 		Frame();
