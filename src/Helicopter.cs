@@ -23,12 +23,7 @@ public class Helicopter : MilitaryVehicle {
 		if(smashed){
 			return false;
 		}
-		Vector3 toPlayer = playerLocation - transform.position;
-		toPlayer.y = 0;
-		float distance = toPlayer.magnitude;
-		if(distance > 0.1f){
-			transform.rotation = Quaternion.LookRotation(toPlayer);
-		}
+		float distance = FacePlayer(playerLocation);
 		if(distance > keepDistance){
 			transform.position += transform.forward * Mathf.Min(speed * Time.deltaTime, distance - keepDistance);
 		}

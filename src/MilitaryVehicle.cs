@@ -29,12 +29,7 @@ public class MilitaryVehicle : Vehicle {
 		if(smashed){
 			return false;
 		}
-		Vector3 toPlayer = playerLocation - transform.position;
-		toPlayer.y = 0;
-		float distance = toPlayer.magnitude;
-		if(distance > 0.1f){
-			transform.rotation = Quaternion.LookRotation(toPlayer);
-		}
+		float distance = FacePlayer(playerLocation);
 		
 		if(distance > keepDistance){
 			Vector3 step = transform.forward;
@@ -57,6 +52,17 @@ public class MilitaryVehicle : Vehicle {
 		
 		Shoot(distance, playerLocation, playerTransform);
 		return true;
+	}
+	
+	// Turns to the monster; returns the flat distance to it.
+	protected float FacePlayer(Vector3 playerLocation){
+		Vector3 toPlayer = playerLocation - transform.position;
+		toPlayer.y = 0;
+		float distance = toPlayer.magnitude;
+		if(distance > 0.1f){
+			transform.rotation = Quaternion.LookRotation(toPlayer);
+		}
+		return distance;
 	}
 	
 	/// <summary>

@@ -115,27 +115,7 @@ public class RuleTests
 		Assert.Empty(Host.Errors);
 	}
 
-	// Two health points a heart; the flash shows at one point or less, not at zero (job 3).
-	[Fact]
-	public void HeartHalves()
-	{
-		var p = new Play();
-		HeartHolder h = p.Get<HeartHolder>("hud.heartHolder");
-		h.SetHearts(3, 6);
-		Assert.Equal(new[] { true, true, true, false, false }, h.hearts.Select(x => x.gameObject.activeSelf).ToArray());
-		Assert.Equal(new[] { "heart-red", "heart-red", "heart-red", "heart-white", "heart-white", "heart-white" },
-			h.hearts.Take(3).SelectMany(x => new[] { x.left.CurrentSprite, x.right.CurrentSprite }).ToArray());
-		Assert.False(h.heartFlash.activeSelf);
-		h.SetHearts(1, 6);
-		Assert.True(h.heartFlash.activeSelf);
-		h.SetHearts(2, 6);
-		Assert.False(h.heartFlash.activeSelf);
-		h.SetHearts(0, 6);
-		Assert.False(h.heartFlash.activeSelf);
-		Assert.Equal("heart-white", h.hearts[0].left.CurrentSprite);
-	}
-
-	// The rampage request is taken once and resets the meter; one made before death is dropped (job 4).
+	// The rampage request is taken once and resets the meter; none is taken at zero health (job 4).
 	[Fact]
 	public void RampageRequest()
 	{

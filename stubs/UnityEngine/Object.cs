@@ -146,7 +146,6 @@ namespace UnityEngine
 		// ---- Field remapping: references into the cloned hierarchy point at the clone ----
 
 		static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
-		static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
 		// Fields of the type and its bases, stopping at the engine's own base classes.
 		static FieldInfo[] FieldsOf(Type type)
@@ -189,8 +188,7 @@ namespace UnityEngine
 			}
 		}
 
-		// Arrays, lists and [Serializable] classes of the game are copied (as the engine's
-		// serialisation does); event handlers are not copied.
+		// Arrays and lists are copied (as the engine's serialisation does); event handlers are not.
 		static object CopyValue(object v, Dictionary<object, object> map)
 		{
 			object mapped;
@@ -229,17 +227,6 @@ namespace UnityEngine
 					list.Add(e == null ? null : CopyValue(e, map));
 				}
 				return list;
-			}
-			if (t.IsClass && t.IsSerializable && t.Assembly == typeof(Object).Assembly && t.Namespace != "UnityEngine")
-			{
-				if (map.TryGetValue(v, out mapped))
-				{
-					return mapped;
-				}
-				object copy = memberwiseClone.Invoke(v, null);
-				map[v] = copy;
-				RemapFields(copy, t, map);
-				return copy;
 			}
 			return v;
 		}
