@@ -11,9 +11,7 @@ public class Helicopter : MilitaryVehicle {
 	public void SetStartHelicopterValues(Vector3 start, Vector3 playerLocation){
 		start.y = flyHeight;
 		transform.position = start;
-		Vector3 toPlayer = playerLocation - start;
-		toPlayer.y = 0;
-		transform.rotation = Quaternion.LookRotation(toPlayer);
+		FacePlayer(playerLocation);
 		smashed = false;
 		stuckTime = 0;
 		attackTime = attackRate;

@@ -97,21 +97,6 @@ namespace UnityEngine
 			return Current.Strings.TryGetValue(key, out v) ? v : defaultValue;
 		}
 
-		public static bool HasKey(string key)
-		{
-			Data d = Current;
-			return d.Ints.ContainsKey(key) || d.Floats.ContainsKey(key) || d.Strings.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			Data d = Current;
-			if (d.Ints.Remove(key) | d.Floats.Remove(key) | d.Strings.Remove(key))
-			{
-				Write();
-			}
-		}
-
 		public static void DeleteAll()
 		{
 			Current.Ints.Clear();

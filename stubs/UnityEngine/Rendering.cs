@@ -62,7 +62,6 @@ namespace UnityEngine
 		internal override Object CloneAsset() { return new Material(this); }
 
 		public void SetTexture(string name, Texture value) { properties[name] = value; }
-		public Texture GetTexture(string name) { return Get(name, (Texture)null); }
 		public void SetFloat(string name, float value) { properties[name] = value; }
 		public float GetFloat(string name) { return Get(name, 0f); }
 

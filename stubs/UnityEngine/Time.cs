@@ -87,6 +87,5 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(Text(message)); }
 		public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + Text(message)); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + Text(message)); }
-		public static void LogException(Exception exception) { Host.Report(exception); }
 	}
 }

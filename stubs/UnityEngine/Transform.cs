@@ -142,7 +142,6 @@ namespace UnityEngine
 			return new Bounds(Dir(center) + m_T, e * 2f);
 		}
 
-		public Vector3 TransformPoint(Vector3 p) { Compute(); return Dir(p) + m_T; }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
 
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -238,7 +237,6 @@ namespace UnityEngine
 		}
 
 		public int childCount { get { return m_Children.Count; } }
-		public Transform GetChild(int index) { return m_Children[index]; }
 
 		// A child by name, or a path of names separated by '/'.
 		public Transform Find(string n)
