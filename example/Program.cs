@@ -71,30 +71,7 @@ public static class Program
 		case "down":
 		case "up":
 		case "tap":
-			tk2dUIItem item = Scene.Item(arg);
-			if (item == null)
-			{
-				return "no button at " + arg;
-			}
-			if (!item.gameObject.activeInHierarchy)
-			{
-				Console.WriteLine("(" + arg + " is not shown)");
-			}
-			if (parts[0] == "down")
-			{
-				item.Press();
-			}
-			else if (parts[0] == "up")
-			{
-				item.Release();
-			}
-			else
-			{
-				item.Press();
-				item.Release();
-				item.Click();
-			}
-			return null;
+			return Scene.Push(parts[0], arg) ? null : "no button at " + arg;
 		case "key":
 			KeyCode key;
 			if (!Enum.TryParse(arg, true, out key))

@@ -421,6 +421,38 @@ public static class Scene
 	}
 
 	/// <summary>
+	/// Presses ("down"), releases ("up") or taps ("tap": press, release, click) the button at a path as
+	/// the player does. A button that is not on the screen is not pressed: a note says so. False when
+	/// there is no button at the path.
+	/// </summary>
+	public static bool Push(string how, string path)
+	{
+		tk2dUIItem item = Item(path);
+		if (item == null)
+		{
+			return false;
+		}
+		if (!Shown(item.gameObject))
+		{
+			Console.WriteLine("(" + path + " is not shown)");
+			return true;
+		}
+		if (how != "up")
+		{
+			item.Press();
+		}
+		if (how != "down")
+		{
+			item.Release();
+		}
+		if (how == "tap")
+		{
+			item.Click();
+		}
+		return true;
+	}
+
+	/// <summary>
 	/// The screen as text: the current menu, the monster, the HUD gauges, every shown text as
 	/// "path: text", the shown buttons and an open message box.
 	/// </summary>
@@ -435,9 +467,13 @@ public static class Scene
 		{
 			Vector3 p = pc.transform.position;
 			VehicleManager vm = VehicleManager.Instance;
-			sb.AppendFormat("monster: {0} at {1:0},{2:0} heading {3:0}; tiles {4}, cars {5}, hostiles {6}, helicopters {7}\n",
+			// The city's look and its cows: "snow" while its materials are on the snow shader.
+			int cows = Controller.tiles.Sum(t => t.cows.Count(c => c.activeInHierarchy));
+			bool snow = MaterialManager.Instance.gameMaterials.Any(m => m.shader.name == "TorriRo/Mobile/DiffuseSnow");
+			sb.AppendFormat("monster: {0} at {1:0},{2:0} heading {3:0}; tiles {4}, cars {5}, hostiles {6}, helicopters {7}{8}{9}\n",
 				pc.characterName, p.x, p.z, pc.GetControllerTransform().eulerAngles.y, Controller.tiles.Count,
-				vm.activeNonHostileVehicles.Count, vm.activeHostileVehicles.Count, vm.activeHelicopters.Count);
+				vm.activeNonHostileVehicles.Count, vm.activeHostileVehicles.Count, vm.activeHelicopters.Count,
+				cows > 0 ? ", cows " + cows : string.Empty, snow ? ", snow" : string.Empty);
 		}
 
 		HUD hud = Manager.hud;
@@ -494,7 +530,7 @@ public static class Scene
 	}
 
 	// Active and on the screen: the game hides slid-out bars and texts 8 or more units aside.
-	static bool Shown(GameObject go)
+	public static bool Shown(GameObject go)
 	{
 		return go.activeInHierarchy && Mathf.Abs(go.transform.position.x - UIRoot.transform.position.x) < 7.5f;
 	}

@@ -271,6 +271,8 @@ public class MenuManager : MonoBehaviour {
 			}
 			else if(currentMenu == pauseScreen)
 			{
+				ResumeAniations();
+				GameData.IsPaused = false;
 				RestartGame();
 			}
 		}

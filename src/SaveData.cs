@@ -1,16 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Saved player data in PlayerPrefs. Most values are written at once when set. Coins and GameTime
-/// change often, so they are kept in memory and written by SaveCoins and SaveGameTime. The
-/// tutorial flags are written when set and read back by LoadTutorialValues.
+/// Saved player data in PlayerPrefs. Most values are written at once when set. Coins are set in
+/// PlayerPrefs and saved by SaveCoins. GameTime changes every frame, so it is kept in memory and
+/// written by SaveGameTime. The tutorial flags are written when set and read back by LoadTutorialValues.
 /// </summary>
 public static class SaveData
 {
 	private const string DefaultCharacter = "unlockeddefault";
 
-	private static bool m_CoinsLoaded;
-	private static int m_Coins;
 	private static bool m_GameTimeLoaded;
 	private static float m_GameTime;
 
@@ -22,11 +20,10 @@ public static class SaveData
 
 	/// <summary>
 	/// Drops the values kept in memory, so the next read takes them from PlayerPrefs again (after
-	/// the prefs were reloaded or cleared). Unsaved coins and game time are lost.
+	/// the prefs were reloaded or cleared). Unsaved game time is lost.
 	/// </summary>
 	public static void Reload()
 	{
-		m_CoinsLoaded = false;
 		m_GameTimeLoaded = false;
 		m_TutorialsLoaded = false;
 	}
@@ -154,29 +151,17 @@ public static class SaveData
 		set { SetInt("LastVideoPlayCount", value); }
 	}
 
-	// Kept in memory, saved on request
+	// Saved on request
 
 	public static int Coins
 	{
-		get
-		{
-			if (!m_CoinsLoaded)
-			{
-				m_Coins = PlayerPrefs.GetInt("Coins", 0);
-				m_CoinsLoaded = true;
-			}
-			return m_Coins;
-		}
-		set
-		{
-			m_Coins = value;
-			m_CoinsLoaded = true;
-		}
+		get { return PlayerPrefs.GetInt("Coins", 0); }
+		set { PlayerPrefs.SetInt("Coins", value); }
 	}
 
 	public static void SaveCoins()
 	{
-		SetInt("Coins", Coins);
+		PlayerPrefs.Save();
 	}
 
 	/// <summary>

@@ -178,7 +178,7 @@ public class MenuJobTests
 	{
 		// Job 14: a 100-coin egg unlocks one of the four first characters, a duplicate says try again, play makes it current.
 		string[] four = { "smashycitylizardgreen", "smashycitywolfblue", "smashycityaligatorgreen", "smashycityshrimp" };
-		Play p = Over(q => { SaveData.Coins = 200; SaveData.SaveCoins(); });
+		Play p = Over(q => { SaveData.Coins = 200; });
 		p.Tap("gameOver.characterBtn");
 		p.Tap("gameOver.characterPanel.touchArea");
 		string id = Id(p, "gameOver.characterPanel.tapToHatchText");
@@ -496,23 +496,24 @@ public class MenuJobTests
 	{
 		// Job 29: coins, best score, settings, a hatched character and the gift clock survive a restart.
 		DateTime now = DateTime.UtcNow;
-		Play p = Over(q => { RetentionSaveData.Clock = () => now; SaveData.Coins = 100; SaveData.SaveCoins(); }, true);
+		Play p = Over(q => { RetentionSaveData.Clock = () => now; SaveData.Coins = 100; }, true);
+		p.Tap("gameOver.giftBtn");
+		p.Tap("gameOver.giftPanel.touchArea");
+		p.Wait(1.1f);
+		p.Tap("gameOver.giftPanel.resumeBtn");
+		// The hatch's spending stays with nothing after it that saves coins.
+		int coins = SaveData.Coins - 100;
 		p.Tap("gameOver.characterBtn");
 		p.Tap("gameOver.characterPanel.touchArea");
 		string id = Id(p, "gameOver.characterPanel.tapToHatchText");
 		p.Wait(1.1f);
 		p.Tap("gameOver.characterPanel.backBtn");
-		// The gift saves the coins, the hatch's spending with them.
-		p.Tap("gameOver.giftBtn");
-		p.Tap("gameOver.giftPanel.touchArea");
-		p.Wait(1.1f);
-		p.Tap("gameOver.giftPanel.resumeBtn");
 		p.Tap("gameOver.settingsBtn");
 		p.Tap("settingsScreen.muteBtn");
 		p.Tap("settingsScreen.leftHandModeBtn");
 		p.Tap("settingsScreen.backBtn");
 		Assert.Equal("gameOver", p.Current);
-		int coins = SaveData.Coins, best = SaveData.BestScore;
+		int best = SaveData.BestScore;
 		float gift = RetentionSaveData.GetTimeToNextGift();
 		Assert.True(best > 0 && gift > 0);
 		p.Restart();

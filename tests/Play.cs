@@ -75,15 +75,12 @@ public class Play
 			Frame();
 		}
 	}
-	public void Down(string path) { Scene.Item(path).Press(); Frame(); }
-	public void Up(string path) { Scene.Item(path).Release(); Frame(); }
-	public void Tap(string path)
+	public void Down(string path) { Push("down", path); }
+	public void Up(string path) { Push("up", path); }
+	public void Tap(string path) { Push("tap", path); }
+	void Push(string how, string path)
 	{
-		tk2dUIItem item = Scene.Item(path);
-		Assert.True(item.gameObject.activeInHierarchy, path + " is not shown");
-		item.Press();
-		item.Release();
-		item.Click();
+		Assert.True(Scene.Push(how, path), "no button at " + path);
 		Frame();
 	}
 	public void Key(KeyCode key) { Host.PressKey(key); Frame(); }

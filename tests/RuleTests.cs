@@ -276,7 +276,8 @@ public class RuleTests
 		Assert.Equal(new[] { 70, 119 }, new[] { late.Min(), late.Max() });
 	}
 
-	// First three hatches from the four named ids; then new characters only, never an unhatchable one (job 14).
+	// First three hatches from the four named ids; then new characters only, never an unhatchable one;
+	// the egg opens only from a shown button (job 14).
 	[Fact]
 	public void HatchRules()
 	{
@@ -306,6 +307,11 @@ public class RuleTests
 			string id = Hatch(p);
 			Assert.True(hatchable(id), id);
 		}
+		// Opened under 200 coins, the egg pushed the character bar off the screen: its button takes no tap.
+		p.Wait(1.1f);
+		p.Tap("gameOver.characterPanel.backBtn");
+		p.Tap("gameOver.characterBtn");
+		Assert.False(p.Shown("gameOver.characterPanel"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -374,7 +380,6 @@ public class RuleTests
 		DateTime t = DateTime.UtcNow;
 		RetentionSaveData.Clock = () => t;
 		SaveData.Coins = 123;
-		SaveData.SaveCoins();
 		SaveData.GameTime = 45.5f;
 		SaveData.SaveGameTime();
 		SaveData.BestScore = 5000;

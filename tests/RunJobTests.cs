@@ -227,6 +227,14 @@ public class RunJobTests
 		Assert.True(p.Shown("loadingScreen"));
 		Assert.False(p.Shown("hud.pauseBtn"));
 		Assert.Equal(0, GameData.score);
+		// The back key leaves the pause screen as its menu button does: the next run pauses at once.
+		p.Start();
+		p.Key(KeyCode.Escape);
+		p.Key(KeyCode.Escape);
+		Assert.Equal("startScreen", p.Current);
+		p.Start();
+		p.Tap("hud.pauseBtn");
+		Assert.Equal("pauseScreen", p.Current);
 		Assert.Empty(Host.Errors);
 	}
 
@@ -261,6 +269,9 @@ public class RunJobTests
 		Assert.Empty(Host.Errors);
 	}
 
+	// The example's "monster:" line.
+	static string Monster() { return Scene.Describe().Split('\n').First(l => l.StartsWith("monster:")); }
+
 	static void Pick(Play p, string name)
 	{
 		p.Tap("startScreen.characterBtn");
@@ -279,6 +290,7 @@ public class RunJobTests
 		Play p = new Play(q => { Play.SkipTutorials(q); SaveData.CurrentCharacter = "smashycityufo"; });
 		System.Func<bool> cows = () => p.game.tiles.Any(t => t.cows.Any(c => c.activeInHierarchy));
 		Assert.True(cows());
+		Assert.Matches(@"^monster: UFO .*, cows \d+$", Monster());
 		p.Start();
 		Assert.True(p.Shown("hud.cowScore") && !p.Shown("hud.scoreTxt"));
 		Assert.True(GameData.threatLevel >= 8);
@@ -295,6 +307,7 @@ public class RunJobTests
 		Assert.True(cows());
 		Pick(p, "Rex the Monster");
 		Assert.False(cows());
+		Assert.DoesNotContain("cows", Monster());
 		Assert.False(GameData.CanSpawnCows);
 		Assert.Empty(Host.Errors);
 	}
@@ -307,8 +320,10 @@ public class RunJobTests
 		MaterialManager mm = MaterialManager.Instance;
 		Assert.All(mm.gameMaterials, m => Assert.Equal("TorriRo/Mobile/DiffuseSnow", m.shader.name));
 		Assert.True(mm.snowParticleManager.activeSelf);
+		Assert.EndsWith(", snow", Monster());
 		Pick(p, "Rex the Monster");
 		Assert.All(mm.gameMaterials, m => Assert.Equal("TorriRo/Mobile/DiffuseTint", m.shader.name));
+		Assert.DoesNotContain("snow", Monster());
 		Assert.False(mm.snowParticleManager.activeSelf);
 		Assert.Empty(Host.Errors);
 	}
