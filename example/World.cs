@@ -121,22 +121,6 @@ public static class World
 		return game;
 	}
 
-	// For tests: the monster of the run (GameController keeps it private; it is its only child).
-	public static PlayerController Player(GameController game)
-	{
-		PlayerController[] players = game.GetComponentsInChildren<PlayerController>(false);
-		return players.Length > 0 ? players[players.Length - 1] : null;
-	}
-
-	// For tests: puts the monster on the ground just south of a piece's building, facing it (+z),
-	// so its next swipes hit that building.
-	public static void PlaceBefore(PlayerController player, BuildingPiece piece)
-	{
-		Vector3 p = piece.transform.position;
-		player.transform.rotation = Quaternion.identity;
-		player.transform.position = new Vector3(p.x, 0.1f, p.z - BuildingSize / 2 - 6);
-	}
-
 	static T Manager<T>(string name) where T : Component
 	{
 		GameObject go = new GameObject(name);
@@ -251,20 +235,19 @@ public static class World
 		GameObject go = Prefab(name);
 		Tile tile = go.AddComponent<Tile>();
 		TilePrefabs.Add(go.AddComponent<TilePrefab>());
-		List<GroundPiece> ground = new List<GroundPiece>();
 		List<Transform> spots = new List<Transform>();
 		List<BuildingPiece> pieces = new List<BuildingPiece>();
 		List<GameObject> cows = new List<GameObject>();
 
-		ground.Add(Ground(go, "grass", new Vector3(200, 0.1f, 200), grassMat));
+		Ground(go, "grass", new Vector3(200, 0.1f, 200), grassMat);
 		float road = RoadHalfWidth * 2;
 		if (roadZ)
 		{
-			ground.Add(Ground(go, "road_z", new Vector3(road, 0.1f, 200), roadMat));
+			Ground(go, "road_z", new Vector3(road, 0.1f, 200), roadMat);
 		}
 		if (roadX)
 		{
-			ground.Add(Ground(go, "road_x", new Vector3(200, 0.1f, road), roadMat));
+			Ground(go, "road_x", new Vector3(200, 0.1f, road), roadMat);
 		}
 		// Traffic keeps right: on the z road +z runs at x = 5, on the x road +x runs at z = -5.
 		foreach (float d in LaneStops)
@@ -309,14 +292,13 @@ public static class World
 			cows.Add(cow);
 		}
 
-		tile.groundPieces = ground.ToArray();
 		tile.roadSpots = spots.ToArray();
 		tile.buildingPieces = pieces.ToArray();
 		tile.cows = cows.ToArray();
 		return tile;
 	}
 
-	static GroundPiece Ground(GameObject tile, string name, Vector3 scale, Material material)
+	static void Ground(GameObject tile, string name, Vector3 scale, Material material)
 	{
 		GameObject go = Child(name, tile.transform, Vector3.zero);
 		go.layer = GameLayers.GROUND_LAYER;
@@ -324,7 +306,6 @@ public static class World
 		go.AddComponent<MeshRenderer>().material = material;
 		GroundPiece piece = go.AddComponent<GroundPiece>();
 		piece.name = name;
-		return piece;
 	}
 
 	static Transform Spot(GameObject tile, Vector3 position, float heading)

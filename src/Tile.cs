@@ -12,7 +12,6 @@ public class Tile : MonoBehaviour {
 	// Lane markers: position on the lane, forward along the traffic.
 	public Transform[] roadSpots;
 	public BuildingPiece[] buildingPieces;
-	public GroundPiece[] groundPieces;
 	public GameObject[] cows;
 	
 	public bool IsInFrontOfPlayer(Transform playerTransform){

@@ -32,8 +32,4 @@ public class TileLocation {
 	public static bool operator !=(TileLocation a, TileLocation b){
 		return !(a == b);
 	}
-	
-	public override string ToString(){
-		return "(" + x + "," + y + ")";
-	}
 }

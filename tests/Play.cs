@@ -60,12 +60,21 @@ public class Play
 		SaveData.RearDamageTutorial = true;
 	}
 
-	public PlayerController Player { get { return World.Player(game); } }
+	public PlayerController Player { get { return Get<PlayerController>("gameController.playerController"); } }
 	public string Current { get { return ((Menu)Scene.Resolve("m_CurrentMenu")).gameObject.name; } }
 	public T Get<T>(string path) { return (T)Scene.Resolve(path); }
 	public GameObject Object(string path) { object o = Scene.Resolve(path); return o as GameObject ?? ((Component)o).gameObject; }
 	public bool Shown(string path) { return Object(path).activeInHierarchy; }
 	public string Text(string path) { return Get<tk2dTextMesh>(path).text; }
+
+	// Puts the monster on the ground just south of a piece's building, facing it (+z), so its next
+	// swipes hit that building.
+	public void PlaceBefore(BuildingPiece piece)
+	{
+		Vector3 at = piece.transform.position;
+		Player.transform.rotation = Quaternion.identity;
+		Player.transform.position = new Vector3(at.x, 0.1f, at.z - World.BuildingSize / 2 - 6);
+	}
 
 	public void Frame() { Host.Frame(FrameTime); }
 	public void Wait(float seconds)

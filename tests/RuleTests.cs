@@ -39,8 +39,8 @@ public class RuleTests
 		Assert.Equal(new TileLocation(1, -1), p.game.GetUserTileLocation());
 		m.localPosition = new Vector3(-50, 0.1f, -50);
 		p.Frame();
-		var got = p.game.tiles.Select(t => t.location.ToString()).OrderBy(s => s).ToArray();
-		var want = new[] { "(0,0)", "(0,-1)", "(-1,0)", "(-1,-1)", "(-2,-1)", "(-1,-2)", "(-2,0)", "(0,-2)" }.OrderBy(s => s).ToArray();
+		var got = p.game.tiles.Select(t => t.location.x + "," + t.location.y).OrderBy(s => s).ToArray();
+		var want = new[] { "0,0", "0,-1", "-1,0", "-1,-1", "-2,-1", "-1,-2", "-2,0", "0,-2" }.OrderBy(s => s).ToArray();
 		Assert.Equal(want, got);
 		foreach (Tile t in p.game.tiles)
 		{

@@ -13,7 +13,7 @@ public class RunJobTests
 
 	static void Smash(Play p, float seconds)
 	{
-		World.PlaceBefore(p.Player, Ahead(p));
+		p.PlaceBefore(Ahead(p));
 		p.Wait(seconds);
 	}
 
@@ -108,7 +108,7 @@ public class RunJobTests
 		p.Player.rampageDuration = 2;
 		p.Start();
 		Assert.False(p.Shown("hud.rampageBtn"));
-		World.PlaceBefore(p.Player, Ahead(p));
+		p.PlaceBefore(Ahead(p));
 		Until(p, () => p.Shown("hud.rampageBtn"));
 		p.Tap("hud.rampageBtn");
 		Assert.True(GameData.inRampage);
@@ -151,7 +151,7 @@ public class RunJobTests
 		p.Player.rampageLimit = 1500;
 		p.Player.rampageDuration = 0.5f;
 		p.Start();
-		World.PlaceBefore(p.Player, Ahead(p));
+		p.PlaceBefore(Ahead(p));
 		Until(p, () => p.Shown("hud.damageBuildingsTutorial"));
 		Assert.True(p.Shown("hud.tutorialFade") && !p.Shown("hud.tapText"));
 		Vector3 at = p.Player.transform.position;
@@ -187,7 +187,7 @@ public class RunJobTests
 		Assert.Equal("startScreen", p.Current);
 		p.Start();
 		Assert.False(p.Shown("hud.rearDamageTutorial"));
-		World.PlaceBefore(p.Player, Ahead(p));
+		p.PlaceBefore(Ahead(p));
 		Until(p, () => p.Shown("hud.damageBuildingsTutorial"));
 		Assert.Empty(Host.Errors);
 	}
