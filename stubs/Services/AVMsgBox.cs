@@ -21,7 +21,6 @@ public static class AVMsgBox
 	public static bool IsOpen { get; private set; }
 	public static string Title { get; private set; }
 	public static string Message { get; private set; }
-	public static AVMsgBoxType Type { get; private set; }
 
 	/// <summary>
 	/// Opens the box; a box still open is replaced without an answer.
@@ -31,7 +30,6 @@ public static class AVMsgBox
 		IsOpen = true;
 		Title = title;
 		Message = message;
-		Type = type;
 		AVMsgBox.onResponse = onResponse;
 		Console.WriteLine("[msgbox] " + title + ": " + message + (type == AVMsgBoxType.YES_NO ? " (yes/no)" : " (ok)"));
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: AudioListener, AudioClip and AudioSource (nothing is heard; plays are counted).
+// Stand-in for the Unity engine: AudioListener, AudioClip and AudioSource (nothing is heard).
 namespace UnityEngine
 {
 	public class AudioListener : Behaviour
@@ -18,22 +18,10 @@ namespace UnityEngine
 		}
 	}
 
-	// oneShotCount and lastOneShot are the stand-in's own, for tests: every PlayOneShot call counts,
-	// muted or not.
 	public class AudioSource : Behaviour
 	{
-		public float volume = 1f;
 		public bool mute;
 
-		public int oneShotCount;
-		public AudioClip lastOneShot;
-
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-			oneShotCount++;
-			lastOneShot = clip;
-		}
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 }

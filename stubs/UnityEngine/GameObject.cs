@@ -13,7 +13,6 @@ namespace UnityEngine
 		readonly Transform m_Transform;
 
 		// A new game object is active, at the root of the scene.
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string name, bool live)
@@ -133,18 +132,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in m_Components)
-			{
-				if (type.IsInstanceOfType(c))
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			var list = new List<T>();
@@ -159,8 +146,6 @@ namespace UnityEngine
 			T[] all = GetComponentsInChildren<T>(includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
 		}
-
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 
 		// This object and everything below it, depth first.
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
@@ -191,8 +176,6 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		public T GetComponentInParent<T>() { return GetComponentInParent<T>(false); }
 
 		// This object, then its parents.
 		public T GetComponentInParent<T>(bool includeInactive)

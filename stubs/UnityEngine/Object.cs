@@ -50,7 +50,6 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public static implicit operator bool(Object exists) { return Alive(exists); }
 
 		public override bool Equals(object other)
 		{

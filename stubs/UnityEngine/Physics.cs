@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: overlap queries over the box colliders, and Rigidbody (forces kept, not simulated).
+// Stand-in for the Unity engine: overlap queries over the box colliders, and Rigidbody (no simulation).
 using System;
 using System.Collections.Generic;
 
@@ -6,10 +6,6 @@ namespace UnityEngine
 {
 	public static class Physics
 	{
-		public const int AllLayers = -1;
-
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
-
 		// Enabled colliders of objects active in the hierarchy, on a layer of the mask, whose
 		// world box the sphere touches.
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
@@ -73,15 +69,10 @@ namespace UnityEngine
 		public override Bounds bounds { get { return transform.WorldBox(m_Center, m_Size * 0.5f); } }
 	}
 
-	// No simulation: the forces and torques are only added up (addedForce, addedTorque are the
-	// stand-in's own, for tests).
+	// No simulation: forces and torques have no effect.
 	public class Rigidbody : Component
 	{
-		public Vector3 addedForce;
-		public Vector3 addedTorque;
-
-		public void AddForce(Vector3 force) { addedForce += force; }
-		public void AddForce(float x, float y, float z) { addedForce += new Vector3(x, y, z); }
-		public void AddTorque(Vector3 torque) { addedTorque += torque; }
+		public void AddForce(float x, float y, float z) { }
+		public void AddTorque(Vector3 torque) { }
 	}
 }

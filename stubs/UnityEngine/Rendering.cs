@@ -9,7 +9,6 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		Vector3 m_Size;
 
 		// Nothing is drawn: the bounds are the transform's position with the size last set.
@@ -21,7 +20,6 @@ namespace UnityEngine
 
 		// One material, shared: no per-renderer copies.
 		public Material material;
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class MeshRenderer : Renderer { }
@@ -48,7 +46,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Shader shader;
-		readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 
 		public Material(Shader shader) { this.shader = shader; }
 
@@ -56,20 +53,13 @@ namespace UnityEngine
 		{
 			shader = source.shader;
 			m_Name = source.m_Name;
-			properties = new Dictionary<string, object>(source.properties);
 		}
 
 		internal override Object CloneAsset() { return new Material(this); }
 
-		public void SetTexture(string name, Texture value) { properties[name] = value; }
-		public void SetFloat(string name, float value) { properties[name] = value; }
-		public float GetFloat(string name) { return Get(name, 0f); }
-
-		T Get<T>(string name, T fallback)
-		{
-			object v;
-			return properties.TryGetValue(name, out v) && v is T ? (T)v : fallback;
-		}
+		// Nothing is drawn, so the properties are not kept.
+		public void SetTexture(string name, Texture value) { }
+		public void SetFloat(string name, float value) { }
 	}
 
 	public class Texture : Object
@@ -80,10 +70,8 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
-		Alpha8 = 1,
 		RGB24 = 3,
-		RGBA32 = 4,
-		ARGB32 = 5
+		RGBA32 = 4
 	}
 
 	public class Texture2D : Texture
@@ -174,13 +162,11 @@ namespace UnityEngine
 	public class RenderTexture : Texture
 	{
 		public static RenderTexture active;
-		public int depth;
 
 		public RenderTexture(int width, int height, int depth)
 		{
 			this.width = width;
 			this.height = height;
-			this.depth = depth;
 		}
 	}
 
@@ -196,8 +182,7 @@ namespace UnityEngine
 	public enum LightShadows
 	{
 		None,
-		Hard,
-		Soft
+		Hard
 	}
 
 	public class Light : Behaviour

@@ -7,20 +7,17 @@ namespace UnityEngine
 	public static class Time
 	{
 		internal static double s_Time;
-		static float s_Delta, s_UnscaledDelta;
+		static float s_Delta;
 		static int s_Frame;
 
 		public static float timeScale = 1f;
 
 		public static float deltaTime { get { return s_Delta; } }
-		public static float unscaledDeltaTime { get { return s_UnscaledDelta; } }
-		public static float time { get { return (float)s_Time; } }
 		public static int frameCount { get { return s_Frame; } }
 
 		internal static void BeginFrame(float seconds)
 		{
 			s_Frame++;
-			s_UnscaledDelta = seconds;
 			s_Delta = seconds * timeScale;
 			s_Time += s_Delta;
 		}
@@ -30,7 +27,6 @@ namespace UnityEngine
 			timeScale = 1f;
 			s_Time = 0;
 			s_Delta = 0f;
-			s_UnscaledDelta = 0f;
 			s_Frame = 0;
 		}
 	}
@@ -38,19 +34,7 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None,
-		Backspace,
-		Tab,
-		Return,
-		Escape,
-		Space,
-		UpArrow,
-		DownArrow,
-		RightArrow,
-		LeftArrow,
-		A,
-		D,
-		S,
-		W
+		Escape
 	}
 
 	// Keys come from the host: a key pressed before a frame is down during that frame only.

@@ -92,7 +92,6 @@ namespace UnityEngine
 		public Vector3 localEulerAngles
 		{
 			get { return m_LocalRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
 		}
 
 		internal void SetLocal(Vector3 position, Quaternion rotation, Vector3 scale)
@@ -120,7 +119,6 @@ namespace UnityEngine
 		public Vector3 eulerAngles
 		{
 			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
 		}
 
 		public Vector3 lossyScale { get { Compute(); return m_WScale; } }
@@ -128,7 +126,6 @@ namespace UnityEngine
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 
 		// The world box of a local box (its centre and half size), for the colliders.
 		internal Bounds WorldBox(Vector3 center, Vector3 half)
@@ -177,8 +174,6 @@ namespace UnityEngine
 			get { return m_Parent; }
 			set { SetParent(value, true); }
 		}
-
-		public void SetParent(Transform p) { SetParent(p, true); }
 
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
@@ -235,8 +230,6 @@ namespace UnityEngine
 			}
 			Changed();
 		}
-
-		public int childCount { get { return m_Children.Count; } }
 
 		// A child by name, or a path of names separated by '/'.
 		public Transform Find(string n)
