@@ -24,8 +24,12 @@ public class AVFile
     public static string ReadAllText(string path)
     {
         // Resources.Load takes a path relative to a Resources folder without extension, and
-        // returns null if nothing is found there.
+        // returns null if nothing is found there; so does this.
         UnityEngine.TextAsset bytes = UnityEngine.Resources.Load(path) as UnityEngine.TextAsset;
+        if (bytes == null)
+        {
+            return null;
+        }
         UnityEngine.Debug.Log(bytes.text);
         return bytes.text;
     }

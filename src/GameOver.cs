@@ -193,9 +193,8 @@ public class GameOver : Menu
 		facebookBtn.gameObject.SetActive(true);
 		twitterBtn.gameObject.SetActive(true);
 
-		// Clearing the flag here re-enables toggling at once, so showing can be interrupted by a
-		// hide before FinishMoving runs.
-		movingShareBtns = false;
+		// Set as in HideShareBtns, so taps are ignored until FinishMoving runs.
+		movingShareBtns = true;
 		dismissShareBtnsBtn.gameObject.SetActive(true);
 
 		Hashtable ht = new Hashtable();
@@ -280,6 +279,7 @@ public class GameOver : Menu
 		RenderTexture.active = currentRT;
 
 		var bytes = imageOverview.EncodeToPNG();
+		Destroy(imageOverview);
 
 		var ourFilename = "/newsapaper.png";
 
@@ -556,11 +556,13 @@ public class GameOver : Menu
 			showBuy = true;
 		}
 
-		// Each game-over during a trial uses one trial run; the buy panel is offered every time,
-		// and the trial ends at zero.
+		// Each game-over during a trial uses one trial run; the buy panel offers the trial
+		// character every time, the last run too, and the trial ends at zero.
 		if (GameData.InTrial)
 		{
 			SaveData.LastTryPanelPlays = SaveData.TotalPlays;
+
+			ShowBuyCharacterPanel();
 
 			GameData.TrialCount--;
 
@@ -569,7 +571,6 @@ public class GameOver : Menu
 				GameData.InTrial = false;
 			}
 
-			ShowBuyCharacterPanel();
 			newspaper.gameObject.SetActive(true);
 		}
 		else if (showTry)

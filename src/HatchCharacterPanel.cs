@@ -164,7 +164,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 				
 				bool found = false;
 				// Picks a point in [0, totalChance). The first eligible character whose running
-				// total reaches that point wins.
+				// total passes that point wins.
 				int random = UnityEngine.Random.Range(0,totalChance);
 				int total = 0;
 				for(int i = 0; i < characters.Length && !found; i++){
@@ -187,7 +187,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 							break;
 						}
 						
-						if (total >= random)
+						if (total > random)
 						{
 							found = true;
 							characterPos = characters[i].purchaseReferenceName;

@@ -13,7 +13,7 @@ public class LoadingScreen : MonoBehaviour {
 	/// s.
 	/// </summary>
 	private void OnEnable(){
-		boxCollider.enabled = false;
+		boxCollider.enabled = true;
 		Color c = back.color;
 		c.a = 1f;
 		back.color = c;

@@ -59,6 +59,10 @@ public class PauseScreen : Menu {
 	{
 		base.MyEnable();
 		
+		// Refreshed on each open because the settings screen can change the same settings.
+		SetSounds();
+		SetQuality();
+		
 		GoogleAnalytics.Instance.LogPageView("Pause Screen");
 	}
 	

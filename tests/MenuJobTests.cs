@@ -243,6 +243,16 @@ public class MenuJobTests
 		Assert.Equal(2, GameData.TrialCount);
 		Assert.True(p.Shown("gameOver.buyCharacterPanel"));
 		Assert.Equal(p.game.GetCharacterPrefabForId(GameData.TrialCharacter).characterName, p.Text("gameOver.buyCharacterPanel.characterNameText"));
+		// The last trial run still offers the character tried.
+		string tried = GameData.TrialCharacter;
+		for (int run = 0; run < 2; run++)
+		{
+			p.Tap("gameOver.retryBtn");
+			p.Start();
+			p.Die();
+		}
+		Assert.False(GameData.InTrial);
+		Assert.Equal(p.game.GetCharacterPrefabForId(tried).characterName, p.Text("gameOver.buyCharacterPanel.characterNameText"));
 		Assert.Empty(Host.Errors);
 	}
 
@@ -454,6 +464,8 @@ public class MenuJobTests
 		File.WriteAllText(Path.Combine(dir, "level.json"), "{\"Tiles\":[]}");
 		Assert.Equal("{\"Tiles\":[]}", AVFile.ReadAllText("T2/level"));
 		Assert.False(AVFile.Exists("T2/level"));
+		// A path with no resource, even one written, reads as absent.
+		Assert.Null(AVFile.ReadAllText("T2/mem.json"));
 	}
 
 	[Fact]

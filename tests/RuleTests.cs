@@ -302,11 +302,15 @@ public class RuleTests
 				Assert.Equal(k + 1, SaveData.CharactersUnlocked);
 			}
 		}
+		HashSet<string> hatched = new HashSet<string>();
 		for (int i = 0; i < 300; i++)
 		{
 			string id = Hatch(p);
 			Assert.True(hatchable(id), id);
+			hatched.Add(id);
 		}
+		// The weight-1 UFO, the last hatchable entry, comes out too.
+		Assert.Contains("smashycityufo", hatched);
 		// Opened under 200 coins, the egg pushed the character bar off the screen: its button takes no tap.
 		p.Wait(1.1f);
 		p.Tap("gameOver.characterPanel.backBtn");

@@ -26,12 +26,16 @@ public class RunJobTests
 		Play p = new Play();
 		Assert.Equal("startScreen", p.Current);
 		Assert.True(p.Shown("loadingScreen") && p.Shown("hud.leftBtn"));
+		// The loading screen blocks touches until its backdrop has faded.
+		BoxCollider blocker = p.Get<LoadingScreen>("loadingScreen").boxCollider;
+		Assert.True(blocker.enabled);
 		Assert.False(p.Shown("hud.pauseBtn") || p.Shown("hud.scoreHolder"));
 		Assert.Equal("0", p.Text("moneyTxt"));
 		Assert.Equal(9, p.game.tiles.Count);
 		Assert.NotEmpty(VehicleManager.Instance.activeNonHostileVehicles);
 		float z = p.Player.transform.position.z;
 		p.Wait(1);
+		Assert.False(blocker.enabled);
 		Assert.True(p.Player.transform.position.z > z + 10);
 		Assert.Equal("startScreen", p.Current);
 		Assert.Empty(Host.Errors);
