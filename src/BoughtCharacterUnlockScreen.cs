@@ -96,7 +96,7 @@ public class BoughtCharacterUnlockScreen : Menu {
 			
 			string monsterName = currentCharacter;
 			
-			PlayerController player = (PlayerController)GameObject.Instantiate(gameRoot.GetCharacterPrefabForId(monsterName));
+			PlayerController player = GameObject.Instantiate(gameRoot.GetCharacterPrefabForId(monsterName));
 			
 			GameObject go = player.gameObject;
 			

@@ -61,7 +61,7 @@ public class BuyCharacterPanel : MonoBehaviour {
 		// The chosen character becomes the trial character, which the price lookup and
 		// GameController.SetUp read.
 		GameData.TrialCharacter = selectedCharacter;
-		PlayerController pc = (PlayerController)GameObject.Instantiate(gameRoot.GetCharacterPrefabForId(selectedCharacter));
+		PlayerController pc = GameObject.Instantiate(gameRoot.GetCharacterPrefabForId(selectedCharacter));
 		pc.material.shader = Shader.Find("TorriRo/Mobile/DiffuseTint");
 		pc.transform.parent = viewCamera.transform;
 		pc.transform.localPosition = new Vector3(0f,-1.2f,5f);

@@ -71,7 +71,7 @@ public class CharacterSelectScreen : Menu {
 	void ShowCharacter(){
 		RemovePreview();
 		
-		PlayerController pc = (PlayerController)GameObject.Instantiate(gameController.GetCharacterPrefabs()[index]);
+		PlayerController pc = GameObject.Instantiate(gameController.GetCharacterPrefabs()[index]);
 		pc.material.shader = Shader.Find("TorriRo/Mobile/DiffuseTint");
 		pc.transform.parent = viewCamera.transform;
 		pc.transform.localPosition = new Vector3(0f,-1.2f,5f);

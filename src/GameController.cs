@@ -44,9 +44,9 @@ public class GameController : MonoBehaviour {
 	public void SetUp(bool firstSetup){
 		//choose player character... here
 		if(GameData.InTrial){
-			playerController = (PlayerController)GameObject.Instantiate(GetCharacterPrefabForId(GameData.TrialCharacter));
+			playerController = GameObject.Instantiate(GetCharacterPrefabForId(GameData.TrialCharacter));
 		}else{
-			playerController = (PlayerController)GameObject.Instantiate(GetCharacterPrefabForId(SaveData.CurrentCharacter));
+			playerController = GameObject.Instantiate(GetCharacterPrefabForId(SaveData.CurrentCharacter));
 		}
 		
 		playerController.transform.parent = transform;
@@ -103,9 +103,9 @@ public class GameController : MonoBehaviour {
 		playerController.Reset();
 		Destroy(playerController.gameObject);
 		if(GameData.InTrial){
-			playerController = (PlayerController)GameObject.Instantiate(GetCharacterPrefabForId(GameData.TrialCharacter));
+			playerController = GameObject.Instantiate(GetCharacterPrefabForId(GameData.TrialCharacter));
 		}else{
-			playerController = (PlayerController)GameObject.Instantiate(GetCharacterPrefabForId(SaveData.CurrentCharacter));
+			playerController = GameObject.Instantiate(GetCharacterPrefabForId(SaveData.CurrentCharacter));
 		}
 		playerController.transform.parent = transform;
 		playerController.ResetShader(gameLight);

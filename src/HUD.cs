@@ -338,7 +338,7 @@ public class HUD : Menu {
 			// Clamped so that overfilling past rampageLimit still shows a full bar. The
 			// exponential lerp moves the height toward the target by about 3× the frame time each
 			// frame.
-			float rage = (float)GameData.rampageValue / (float) GameData.rampageLimit;
+			float rage = (float)GameData.rampageValue / GameData.rampageLimit;
 			rage = Mathf.Clamp(rage, 0f, 1f);
 			float startHeight = rageBar.ClipRect.height;
 			float h = Mathf.Lerp(startHeight, rage, Time.deltaTime*3f);

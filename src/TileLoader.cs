@@ -36,7 +36,7 @@ public class TileLoader : MonoBehaviour {
 		}
 		bool reused = tile != null;
 		if(!reused){
-			tile = (Tile)Instantiate(prefab);
+			tile = Instantiate(prefab);
 			tile.prefab = prefab;
 		}
 		

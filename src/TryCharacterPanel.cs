@@ -51,7 +51,7 @@ public class TryCharacterPanel : MonoBehaviour {
 			int rand = Random.Range(0, remaining.Count);
 			
 			//spawn
-			PlayerController monster = (PlayerController)Instantiate(remaining[rand]);
+			PlayerController monster = Instantiate(remaining[rand]);
 			remaining.RemoveAt(rand);
 			
 			currentSlots[i] = monster;

@@ -49,21 +49,21 @@ public class VehicleManager : MonoBehaviour
         {
             // Parked far below the world at a random x so pooled cars are out of sight and not
             // stacked on one point; z differs per pool (0, 3, 6).
-            GameObject go = (GameObject)Instantiate(nonHostilePrefabs[i], new Vector3(Random.Range(0, 1000), -10000, 0), resetQ);
+            GameObject go = Instantiate(nonHostilePrefabs[i], new Vector3(Random.Range(0, 1000), -10000, 0), resetQ);
             Vehicle scriptV = go.GetComponent<Vehicle>();
             inactiveNonHostileVehicles.Add(scriptV);
             scriptV.transform.parent = transform;
         }
         for (int i = 0; i < hostilePrefabs.Length; i++)
         {
-            GameObject go = (GameObject)Instantiate(hostilePrefabs[i].gameObject, new Vector3(Random.Range(0, 1000), -10000, 3), resetQ);
+            GameObject go = Instantiate(hostilePrefabs[i].gameObject, new Vector3(Random.Range(0, 1000), -10000, 3), resetQ);
             MilitaryVehicle scriptV = go.GetComponent<MilitaryVehicle>();
             inactiveHostileVehicles.Add(scriptV);
             scriptV.transform.parent = transform;
         }
         for (int i = 0; i < helicopterPrefabs.Length; i++)
         {
-            GameObject go = (GameObject)Instantiate(helicopterPrefabs[i].gameObject, new Vector3(Random.Range(0, 1000), -10000, 6), resetQ);
+            GameObject go = Instantiate(helicopterPrefabs[i].gameObject, new Vector3(Random.Range(0, 1000), -10000, 6), resetQ);
             Helicopter scriptV = go.GetComponent<Helicopter>();
             inactiveHelicopters.Add(scriptV);
             scriptV.transform.parent = transform;
@@ -266,7 +266,7 @@ public class VehicleManager : MonoBehaviour
             vScript.transform.parent = transform;
         }
         //Put it at the position
-        Vector3 maxPos = Quaternion.Euler(0, (float)Random.Range(0, 360), 0) * new Vector3(0, 0, 300);
+        Vector3 maxPos = Quaternion.Euler(0, Random.Range(0, 360), 0) * new Vector3(0, 0, 300);
         maxPos += playerLocation;
 
         // Enabled before its start values are set, unlike ground vehicles, which are set up first.
