@@ -89,7 +89,7 @@ public class BoughtCharacterUnlockScreen : Menu {
 			eggHolder.enabled = false;
 			
 			eggHolder.transform.localPosition = Vector3.zero;
-			eggHolder.transform.localRotation = Quaternion.Euler(Vector3.zero);
+			eggHolder.transform.localRotation = Quaternion.identity;
 			
 			
 			eggAnimator.Play("Open");
@@ -107,9 +107,9 @@ public class BoughtCharacterUnlockScreen : Menu {
 			go.transform.localRotation = Quaternion.Euler(0,180,0);
 			go.transform.localScale = Vector3.zero;
 			
-			// Moves the model onto the character select layer, 19, so only the menu camera renders
+			// Moves the model onto the character select layer, so only the menu camera renders
 			// it.
-			SetLayerRecursively(go.gameObject,19);
+			SetLayerRecursively(go,GameLayers.CHARACTER_SELECT_LAYER);
 			
 			string newCharacterID = player.purchaseReferenceName;
 			

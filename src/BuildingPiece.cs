@@ -128,7 +128,7 @@ public class BuildingPiece : MonoBehaviour
         }
 
 
-        gameObject.layer = 10;
+        gameObject.layer = GameLayers.DESTROYED_LAYER;
         float time = 0;
 
         // Wobbles for a fixed 5 seconds regardless of fallDuration before the piece is hidden.
@@ -147,7 +147,7 @@ public class BuildingPiece : MonoBehaviour
     public void Reset()
     {
         boxColliderHolder.SetActive(true);
-        gameObject.layer = 8;
+        gameObject.layer = GameLayers.BUILDING_LAYER;
         gameObject.SetActive(true);
         falling = false;
         transform.localPosition = startPosition;

@@ -68,7 +68,7 @@ public class BuyCharacterPanel : MonoBehaviour {
 		pc.transform.localScale = new Vector3(0.1f,0.1f,0.1f);
 		pc.transform.Rotate(17,180,0);
 		
-		SetLayerRecursively(pc.gameObject,19);
+		SetLayerRecursively(pc.gameObject,GameLayers.CHARACTER_SELECT_LAYER);
 		
 		time = 0;
 		currentChar = pc;

@@ -77,7 +77,7 @@ public class CharacterSelectScreen : Menu {
 		pc.transform.localPosition = new Vector3(0f,-1.2f,5f);
 		pc.transform.localScale = new Vector3(0.1f,0.1f,0.1f);
 		pc.transform.Rotate(17,180,0);
-		SetLayerRecursively(pc.gameObject,19);
+		SetLayerRecursively(pc.gameObject,GameLayers.CHARACTER_SELECT_LAYER);
 		
 		time = 0;
 		currentChar = pc;

@@ -202,14 +202,14 @@ public class HatchCharacterPanel : MonoBehaviour {
 			
 			PlayerController p = Instantiate(gameRoot.GetCharacterPrefabForId(characterPos));
 			GameObject g = p.gameObject;
-			// Applies the tint shader and layer 19, presumably so the model renders with this
-			// panel's camera setup. The model then grows from zero scale.
+			// Applies the tint shader and the character select layer, presumably so the model renders
+			// with this panel's camera setup. The model then grows from zero scale.
 			p.material.shader = Shader.Find("TorriRo/Mobile/DiffuseTint");
 			g.transform.parent = eggAnimator.transform;
 			g.transform.localPosition = new Vector3(0, 0.67f, 0f);
 			g.transform.localRotation = Quaternion.Euler(0, 180, 0);
 			g.transform.localScale = Vector3.zero;
-			SetLayerRecursively(g.gameObject, 19);
+			SetLayerRecursively(g, GameLayers.CHARACTER_SELECT_LAYER);
 			
             Hashtable ht2 = new Hashtable();
             ht2.Add("time", 0.5f);

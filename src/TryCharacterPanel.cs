@@ -72,9 +72,9 @@ public class TryCharacterPanel : MonoBehaviour {
 			
 			monster.transform.Rotate(17,180,0);
 			
-			// Layer 19 is applied to every child too, so the whole model is drawn by the same
+			// The layer is applied to every child too, so the whole model is drawn by the same
 			// camera.
-			SetLayerRecursively(monster.gameObject, 19);
+			SetLayerRecursively(monster.gameObject, GameLayers.CHARACTER_SELECT_LAYER);
 			
 		}
 	}

@@ -44,26 +44,25 @@ public class VehicleManager : MonoBehaviour
 
         // Prefabs are instantiated once each up front; any extra needed later is instantiated on
         // demand and joins the pool when disabled.
-        Quaternion resetQ = Quaternion.Euler(0, 0, 0);
         for (int i = 0; i < nonHostilePrefabs.Length; i++)
         {
             // Parked far below the world at a random x so pooled cars are out of sight and not
             // stacked on one point; z differs per pool (0, 3, 6).
-            GameObject go = Instantiate(nonHostilePrefabs[i], new Vector3(Random.Range(0, 1000), -10000, 0), resetQ);
+            GameObject go = Instantiate(nonHostilePrefabs[i], new Vector3(Random.Range(0, 1000), -10000, 0), Quaternion.identity);
             Vehicle scriptV = go.GetComponent<Vehicle>();
             inactiveNonHostileVehicles.Add(scriptV);
             scriptV.transform.parent = transform;
         }
         for (int i = 0; i < hostilePrefabs.Length; i++)
         {
-            GameObject go = Instantiate(hostilePrefabs[i].gameObject, new Vector3(Random.Range(0, 1000), -10000, 3), resetQ);
+            GameObject go = Instantiate(hostilePrefabs[i].gameObject, new Vector3(Random.Range(0, 1000), -10000, 3), Quaternion.identity);
             MilitaryVehicle scriptV = go.GetComponent<MilitaryVehicle>();
             inactiveHostileVehicles.Add(scriptV);
             scriptV.transform.parent = transform;
         }
         for (int i = 0; i < helicopterPrefabs.Length; i++)
         {
-            GameObject go = Instantiate(helicopterPrefabs[i].gameObject, new Vector3(Random.Range(0, 1000), -10000, 6), resetQ);
+            GameObject go = Instantiate(helicopterPrefabs[i].gameObject, new Vector3(Random.Range(0, 1000), -10000, 6), Quaternion.identity);
             Helicopter scriptV = go.GetComponent<Helicopter>();
             inactiveHelicopters.Add(scriptV);
             scriptV.transform.parent = transform;
