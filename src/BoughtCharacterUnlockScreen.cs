@@ -34,7 +34,7 @@ public class BoughtCharacterUnlockScreen : Menu {
 	void OnDisable(){
 		AudioManager.Instance.UnMuteAllGameSounds();
 		if(previousMonster != null){
-			Destroy(previousMonster.gameObject);
+			Destroy(previousMonster);
 			previousMonster = null;
 		}
 	}
@@ -58,7 +58,7 @@ public class BoughtCharacterUnlockScreen : Menu {
 		eggAnimator.gameObject.SetActive(true);
 		eggHolder.enabled = true;
 		if(previousMonster != null){
-			Destroy(previousMonster.gameObject);
+			Destroy(previousMonster);
 			previousMonster = null;
 		}
 		tapToHatchText.text = "Tap To hatch";
@@ -71,7 +71,7 @@ public class BoughtCharacterUnlockScreen : Menu {
 	void OpenEgg(){
 		if(!openedEgg){
 			
-			starburstHolder.gameObject.SetActive(true);
+			starburstHolder.SetActive(true);
 			
 			//tween starburstHolder
 			starburstHolder.transform.localScale = Vector3.zero;

@@ -571,12 +571,12 @@ public class GameOver : Menu
 				GameData.InTrial = false;
 			}
 
-			newspaper.gameObject.SetActive(true);
+			newspaper.SetActive(true);
 		}
 		else if (showTry)
 		{
 			ShowTryPanel();
-			newspaper.gameObject.SetActive(false);
+			newspaper.SetActive(false);
 		}
 		else if (showBuy)
 		{
@@ -584,12 +584,12 @@ public class GameOver : Menu
 			SaveData.LastBuyTime = SaveData.GameTime;
 
 			ShowBuyCharacterPanel();
-			newspaper.gameObject.SetActive(true);
+			newspaper.SetActive(true);
 		}
 		else
 		{
 			SlideInBars();
-			newspaper.gameObject.SetActive(true);
+			newspaper.SetActive(true);
 		}
 
 		videoText.text = "Earn";

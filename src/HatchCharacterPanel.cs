@@ -38,7 +38,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 		AudioManager.Instance.UnMuteAllGameSounds();
 		if (previousMonster != null)
 		{
-			Destroy(previousMonster.gameObject);
+			Destroy(previousMonster);
 			previousMonster = null;
 		}
 	}
@@ -63,7 +63,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 		openedEgg = false;
 		if (previousMonster != null)
 		{
-			Destroy(previousMonster.gameObject);
+			Destroy(previousMonster);
 			previousMonster = null;
 		}
 		tapToHatchText.text = string.Empty;
@@ -227,7 +227,7 @@ public class HatchCharacterPanel : MonoBehaviour {
             } else {
                 tryAgainTxt.SetActive(false);
 				AudioManager.Instance.PlaySound( AudioManager.Instance.newHatchSound, true, 1f);
-				starburstHolder.gameObject.SetActive(true);
+				starburstHolder.SetActive(true);
 				starParticles.SetActive(true);
 				starburstHolder.transform.localScale = Vector3.zero;
             }

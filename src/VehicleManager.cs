@@ -260,7 +260,7 @@ public class VehicleManager : MonoBehaviour
                 return false;
             }
 
-            GameObject go = Instantiate(validPrefabs[Random.Range(0, validPrefabs.Count)].gameObject);
+            GameObject go = Instantiate(validPrefabs[Random.Range(0, validPrefabs.Count)]);
             vScript = go.GetComponent<Helicopter>();
             vScript.transform.parent = transform;
         }
@@ -375,7 +375,7 @@ public class VehicleManager : MonoBehaviour
                         return false;
                     }
 
-                    GameObject go = Instantiate(validPrefabs[Random.Range(0, validPrefabs.Count)].gameObject);
+                    GameObject go = Instantiate(validPrefabs[Random.Range(0, validPrefabs.Count)]);
                     vScript = go.GetComponent<MilitaryVehicle>();
                     vScript.transform.parent = transform;
                 }
