@@ -25,13 +25,13 @@ public class AVFile
     {
         // Resources.Load takes a path relative to a Resources folder without extension, and
         // returns null if nothing is found there; so does this.
-        UnityEngine.TextAsset bytes = UnityEngine.Resources.Load(path) as UnityEngine.TextAsset;
-        if (bytes == null)
+        UnityEngine.TextAsset asset = UnityEngine.Resources.Load(path) as UnityEngine.TextAsset;
+        if (asset == null)
         {
             return null;
         }
-        UnityEngine.Debug.Log(bytes.text);
-        return bytes.text;
+        UnityEngine.Debug.Log(asset.text);
+        return asset.text;
     }
 
     /// <summary>

@@ -94,9 +94,7 @@ public class BoughtCharacterUnlockScreen : Menu {
 			
 			eggAnimator.Play("Open");
 			
-			string monsterName = currentCharacter;
-			
-			PlayerController player = GameObject.Instantiate(gameRoot.GetCharacterPrefabForId(monsterName));
+			PlayerController player = GameObject.Instantiate(gameRoot.GetCharacterPrefabForId(currentCharacter));
 			
 			GameObject go = player.gameObject;
 			
@@ -111,8 +109,6 @@ public class BoughtCharacterUnlockScreen : Menu {
 			// it.
 			SetLayerRecursively(go,GameLayers.CHARACTER_SELECT_LAYER);
 			
-			string newCharacterID = player.purchaseReferenceName;
-			
 			Hashtable ht2 = new Hashtable();
 			ht2.Add("time",0.5f);
 			ht2.Add("isLocal",true);
@@ -124,8 +120,8 @@ public class BoughtCharacterUnlockScreen : Menu {
 			
 			// The unlock is saved at the moment of hatching, even if the player never presses
 			// play.
-			SaveData.UnlockCharacter(newCharacterID);
-			SaveData.CurrentCharacter = monsterName;
+			SaveData.UnlockCharacter(player.purchaseReferenceName);
+			SaveData.CurrentCharacter = currentCharacter;
 			
 			StartCoroutine(ShowPlayBtn());
 			

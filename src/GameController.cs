@@ -196,9 +196,9 @@ public class GameController : MonoBehaviour {
 			Tile cTile = TileLoader.Instance.GetTile(location,gameRoot.transform,tiles,firstSpawn,startTile);
 			tiles.Add(cTile);
 			
-			List<Tile> cars = new List<Tile>();
-			cars.Add(cTile);
-			VehicleManager.Instance.SpawnVehiclesOnTiles(cars,GetUserTileLocation(),playerController.GetPlayerLocation());
+			List<Tile> newTiles = new List<Tile>();
+			newTiles.Add(cTile);
+			VehicleManager.Instance.SpawnVehiclesOnTiles(newTiles,GetUserTileLocation(),playerController.GetPlayerLocation());
 			
 			return true;
 		}else{
@@ -250,8 +250,8 @@ public class GameController : MonoBehaviour {
 		}else{
 			SaveData.GameTime += Time.deltaTime;
 			
-			// Threat never drops below 8 for cow-spawning characters or below 1 otherwise. Line
-			// 239 caps it at 80 in every mode.
+			// Threat never drops below 8 for cow-spawning characters or below 1 otherwise. The
+			// check below caps it at 80 in every mode.
 			if(GameData.CanSpawnCows){
 				if(GameData.threatLevel < 8){
 					GameData.threatLevel = 8;

@@ -281,10 +281,8 @@ public class GameOver : Menu
 		var bytes = imageOverview.EncodeToPNG();
 		Destroy(imageOverview);
 
-		var ourFilename = "/newsapaper.png";
-
 		var path = Application.persistentDataPath
-		           + ourFilename;
+		           + "/newsapaper.png";
 
 		File.WriteAllBytes(path, bytes);
 
@@ -344,10 +342,8 @@ public class GameOver : Menu
 	/// </summary>
 	private string OurTempSquareImageLocation()
 	{
-		string ourLocation = Application.persistentDataPath
-		                     + "/p.png";
-
-		return ourLocation;
+		return Application.persistentDataPath
+		       + "/p.png";
 	}
 
 
@@ -522,9 +518,8 @@ public class GameOver : Menu
 		var showTry = false;
 
 		var hasRetention = RetentionSaveData.IsGiftReady();
-		// Despite its name this is true when the player has under 100 coins, meaning they cannot
-		// yet afford the character prize.
-		var hasEnoghCoins = SaveData.Coins < 100;
+		// True under 100 coins, when the player cannot yet afford the character prize.
+		var tooFewCoins = SaveData.Coins < 100;
 
 		// The try panel needs, among other things, at least 3 unlocked characters, more than 5
 		// plays and 300 game-time units since it last showed, and at least 5 characters still
@@ -534,7 +529,7 @@ public class GameOver : Menu
 		    && SaveData.TotalPlays > SaveData.LastTryPanelPlays + 5
 		    && SaveData.GameTime > SaveData.LastTryTime + 300
 		    && SaveData.CharactersUnlocked + 4 < gameController.GetCharacterPrefabs().Length
-		    && hasEnoghCoins
+		    && tooFewCoins
 		    && !hasRetention
 		   )
 		{
@@ -551,7 +546,7 @@ public class GameOver : Menu
 		if (SaveData.TotalPlays > SaveData.LastBuyPanelPlays + 4
 		    && SaveData.GameTime > SaveData.LastBuyTime + 300
 		    && SaveData.CharactersUnlocked + 2 < gameController.GetCharacterPrefabs().Length
-		    && hasEnoghCoins && !hasRetention)
+		    && tooFewCoins && !hasRetention)
 		{
 			showBuy = true;
 		}

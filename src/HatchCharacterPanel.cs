@@ -104,7 +104,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 			eggAnimator.Play("Open");
 			PlayerController[] characters = gameRoot.GetCharacterPrefabs();
 			// This is only a fallback. Both branches below overwrite it.
-			characterPos = characters[UnityEngine.Random.Range(0,characters.Length)].purchaseReferenceName;
+			characterId = characters[UnityEngine.Random.Range(0,characters.Length)].purchaseReferenceName;
 			
 			
 			Debug.Log(SaveData.CharactersUnlocked );
@@ -132,7 +132,7 @@ public class HatchCharacterPanel : MonoBehaviour {
                 {
 					Debug.Log("possible = " + s);
                 }
-                characterPos = possibleCharacters[UnityEngine.Random.Range(0,possibleCharacters.Count)];
+                characterId = possibleCharacters[UnityEngine.Random.Range(0,possibleCharacters.Count)];
             }else{
 			//get rarity
 				int totalChance = 0;
@@ -190,7 +190,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 						if (total > random)
 						{
 							found = true;
-							characterPos = characters[i].purchaseReferenceName;
+							characterId = characters[i].purchaseReferenceName;
 						}
 					}
 				}
@@ -200,7 +200,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 			
 			
 			
-			PlayerController p = Instantiate(gameRoot.GetCharacterPrefabForId(characterPos));
+			PlayerController p = Instantiate(gameRoot.GetCharacterPrefabForId(characterId));
 			GameObject g = p.gameObject;
 			// Applies the tint shader and the character select layer, presumably so the model renders
 			// with this panel's camera setup. The model then grows from zero scale.
@@ -222,7 +222,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 
             // Checked before UnlockCharacter: an already-owned result shows "try again", and only
             // a new one gets the starburst and sound.
-            if (SaveData.CharacterUnlocked(characterPos)) {
+            if (SaveData.CharacterUnlocked(characterId)) {
                 tryAgainTxt.SetActive(true);
             } else {
                 tryAgainTxt.SetActive(false);
@@ -232,7 +232,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 				starburstHolder.transform.localScale = Vector3.zero;
             }
 			
-			SaveData.UnlockCharacter(characterPos);
+			SaveData.UnlockCharacter(characterId);
 			
 			StartCoroutine(ShowPlayBtn());
 			
@@ -285,7 +285,7 @@ public class HatchCharacterPanel : MonoBehaviour {
 		
 		starburstHolder.transform.Rotate(0,0, -Time.deltaTime * 90f);
 	}
-	private string characterPos;
+	private string characterId;
     public GameObject houseAd;
 
     private void SetLayerRecursively( GameObject obj, int newLayer ) {
@@ -325,7 +325,7 @@ public class HatchCharacterPanel : MonoBehaviour {
     /// (for example 3, 9, 15), the house ad is shown instead.
     /// </summary>
     private void PlayBtn_OnClick() {
-        SaveData.CurrentCharacter = characterPos;
+        SaveData.CurrentCharacter = characterId;
         MenuManager.Instance.RestartGame();
 		mainGameOver.SetActive(true);
         if (SaveData.TotalPlays >= 3 && (SaveData.TotalPlays - 1) % 2 == 0)

@@ -102,7 +102,6 @@ public class MenuManager : MonoBehaviour {
 		startScreen.transform.localPosition = new Vector3(0,0,10);
 		gameOver.transform.localPosition = new Vector3(0,0,10);
 		characterSelect.transform.localPosition = new Vector3(0,0,10);
-		startScreen.transform.localPosition = new Vector3(0,0,10);
 		settingsScreen.transform.localPosition = new Vector3(0,0,10);
 		boughtCharacterScreen.transform.localPosition = new Vector3(0,0,10);
 		pauseScreen.transform.localPosition = new Vector3(0,0,10);
