@@ -304,7 +304,7 @@ public class MenuJobTests
 	[Fact]
 	public void Job18_Settings()
 	{
-		// Job 18: settings shows what the pause screen changed (mend), toggles, resets tutorials, restores, goes back.
+		// Job 18: settings shows what the pause screen changed, toggles, resets tutorials, restores, goes back.
 		Play p = new Play(Play.SkipTutorials);
 		p.Start();
 		p.Tap("hud.pauseBtn");
@@ -422,7 +422,7 @@ public class MenuJobTests
 	[Fact]
 	public void Job25_LevelExport()
 	{
-		// Job 25: 120 tiles go out as JSON batches of 50, each batch in its own file (mend).
+		// Job 25: 120 tiles go out as JSON batches of 50, each batch in its own file.
 		Play p = new Play();
 		GameObject hold = new GameObject("hold");
 		hold.SetActive(false);
